@@ -42,9 +42,9 @@ namespace NorsaRen
 
             //Notifying the tray to show
             System.Windows.Forms.NotifyIcon notify = new System.Windows.Forms.NotifyIcon();
-            // The icon path is relative, so it resolves against the current working directory, and
-            // the constructor throws if logo.ico is not found there.
-            notify.Icon = new System.Drawing.Icon(@"logo.ico");
+            // The icon is loaded from the program's own folder, so a start from any working
+            // directory finds it; the constructor throws if logo.ico is missing there.
+            notify.Icon = new System.Drawing.Icon(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logo.ico"));
             notify.Visible = true;
             notify.MouseClick += new System.Windows.Forms.MouseEventHandler(notyIcon_Click);
 
@@ -129,8 +129,6 @@ namespace NorsaRen
             message.IsBodyHtml = true;
             //this is the mailserver
             SmtpClient client = new SmtpClient();
-            client.Host = "smtp.strato.com";
-            client.Credentials = new NetworkCredential("tray@traymailer.example", "<SMTP_PASSWORD>");
             client.EnableSsl = true;
             // Send blocks the UI thread, and if it throws, the panel reset below does not run, so
             // the screenshot panel stays on screen.
@@ -203,8 +201,6 @@ namespace NorsaRen
             message.IsBodyHtml = true;
             //this is the mailserver
             SmtpClient client = new SmtpClient();
-            client.Host = "smtp.strato.com";
-            client.Credentials = new NetworkCredential("tray@traymailer.example", "<SMTP_PASSWORD>");
             client.EnableSsl = true;
             client.Send(message);
 
