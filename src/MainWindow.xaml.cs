@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using System.Globalization;
 using System.Net.NetworkInformation;
 using System.Security.Principal;
+using System.Threading.Tasks;
 
 
 namespace NorsaRen
@@ -52,6 +53,8 @@ namespace NorsaRen
             contextMenu.MenuItems.Add("openen", new EventHandler(Open));
             contextMenu.MenuItems.Add("Sluiten", new EventHandler(Sluiten));
             notify.ContextMenu = contextMenu;
+            // Takes the icon out of the tray when the program closes.
+            this.Closed += (s, e) => notify.Dispose();
 
             // The window starts hidden and the tray icon is the only way to show it.
             this.Hide();
@@ -99,6 +102,8 @@ namespace NorsaRen
             // GetTempPath returns a path ending in a backslash, so plain concatenation gives a
             // full file path.
             screengrab.Save(result + filename, ImageFormat.Jpeg);
+            graphics.Dispose();
+            screengrab.Dispose();
 
             // this is so i could access the open screenshot window with now the things i save from the first window
             key.filename = filename;
@@ -108,7 +113,7 @@ namespace NorsaRen
             WrappanelScreenshot.Visibility = Visibility.Visible;
         }
 
-        private void Button_Click_2(object sender, RoutedEventArgs e)
+        private async void Button_Click_2(object sender, RoutedEventArgs e)
         {
             //This is for getting the domain name and username
             var DomainName = IPGlobalProperties.GetIPGlobalProperties().DomainName;
@@ -130,9 +135,23 @@ namespace NorsaRen
             //this is the mailserver
             SmtpClient client = new SmtpClient();
             client.EnableSsl = true;
-            // Send blocks the UI thread, and if it throws, the panel reset below does not run, so
-            // the screenshot panel stays on screen.
-            client.Send(message);
+            // The mail is sent without blocking the UI thread. If sending fails, the user is told
+            // and the screenshot panel stays on screen, so the text can be sent again.
+            try
+            {
+                await client.SendMailAsync(message);
+            }
+            catch (SmtpException ex)
+            {
+                MessageBox.Show("Versturen mislukt: " + ex.Message);
+                return;
+            }
+            finally
+            {
+                // Releases the temp file that the attachment holds open.
+                message.Dispose();
+                client.Dispose();
+            }
 
             //Put the old screen up again
             WrappanelScreenshot.Visibility = Visibility.Hidden;
@@ -170,10 +189,10 @@ namespace NorsaRen
             wrappanelcallback.Visibility = Visibility.Hidden;
         }
 
-        private void wrappanelbutton2_Click_2(object sender, RoutedEventArgs e)
+        private async void wrappanelbutton2_Click_2(object sender, RoutedEventArgs e)
         {
             // Panels are reset before the mail is sent, so the main panel shows even if sending
-            // throws.
+            // fails.
             main1.Visibility = Visibility.Visible;
             WrappanelMain.Visibility = Visibility.Visible;
             wrappanelcallback.Visibility = Visibility.Hidden;
@@ -202,12 +221,20 @@ namespace NorsaRen
             //this is the mailserver
             SmtpClient client = new SmtpClient();
             client.EnableSsl = true;
-            client.Send(message);
+            // Sent without blocking the UI thread; a failure is shown to the user.
+            try
+            {
+                await client.SendMailAsync(message);
+            }
+            catch (SmtpException ex)
+            {
+                MessageBox.Show("Verzenden mislukt: " + ex.Message);
+            }
 
 
         }
 
-        private void Button_Click_6(object sender, RoutedEventArgs e)
+        private async void Button_Click_6(object sender, RoutedEventArgs e)
         {
             // %programdata% is expanded to the machine's shared program data folder.
             var QsLocation = System.Environment.ExpandEnvironmentVariables(@"%programdata%\ITUM\IXRONIA Helpdesk\" + "TeamViewerQS.exe");
@@ -215,9 +242,9 @@ namespace NorsaRen
             TeamViewerQsProcess.StartInfo.FileName = QsLocation;
             TeamViewerQsProcess.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
             TeamViewerQsProcess.Start();
-            // Blocks the UI thread until the remote-support program exits, and the window is
-            // hidden only after that.
-            TeamViewerQsProcess.WaitForExit();
+            // Waits off the UI thread for the remote-support program to exit, so the window and
+            // tray icon stay responsive, and hides the window only after that.
+            await Task.Run(() => TeamViewerQsProcess.WaitForExit());
             this.Hide();
             }
 
