@@ -202,13 +202,10 @@ namespace NorsaRen
             string Domain = DomainName.ToUpper();
 
             
-            CultureInfo ci = CultureInfo.InvariantCulture;
             // Date and time are sent as the pickers display them, in the current culture's format.
             // The date is empty when no date was picked.
-            string dates = dp.Text;
-            string times = tp.Text;
-            string datum = dates.ToString();
-            string time = times.ToString();
+            string datum = dp.Text;
+            string time = tp.Text;
 
             //Making the new message
             MailMessage message = new MailMessage();
