@@ -65,10 +65,10 @@ namespace NorsaRen
         /// Holds the last screenshot's folder and file name between the capture click and the send
         /// click. Both stay null until a screenshot has been taken.
         /// </summary>
-        private static class key
+        private static class LastScreenshot
         {
             public static string filename;
-            public static string result;
+            public static string folder;
         }
         
 
@@ -96,18 +96,18 @@ namespace NorsaRen
             System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(screengrab);
             // Copies only the primary screen, starting from its top-left corner at 0,0.
             graphics.CopyFromScreen(0, 0, 0, 0, screengrab.Size);
-            // the result is the temp file folder
-            var result = System.IO.Path.GetTempPath();
+            // the temp file folder
+            var folder = System.IO.Path.GetTempPath();
 
             // GetTempPath returns a path ending in a backslash, so plain concatenation gives a
             // full file path.
-            screengrab.Save(result + filename, ImageFormat.Jpeg);
+            screengrab.Save(folder + filename, ImageFormat.Jpeg);
             graphics.Dispose();
             screengrab.Dispose();
 
             // this is so i could access the open screenshot window with now the things i save from the first window
-            key.filename = filename;
-            key.result = result;
+            LastScreenshot.filename = filename;
+            LastScreenshot.folder = folder;
             main1.Show();
             //Pull the screenshot part up again
             WrappanelScreenshot.Visibility = Visibility.Visible;
@@ -127,7 +127,7 @@ namespace NorsaRen
             message.From = new MailAddress("tray@traymailer.example");
             message.Subject = "IXRONIA TRAY | " + Domain + " | " + UserName;
             // The attachment is read from the temp file saved by the capture handler.
-            message.Attachments.Add(new Attachment(key.result + key.filename));
+            message.Attachments.Add(new Attachment(LastScreenshot.folder + LastScreenshot.filename));
             // The body is sent as HTML and the user's text is inserted as typed.
             string messagebody = "Domein Naam: " + Domain + "<br />Gebruikers Naam: " + UserName + "<br />Toevoeging van de klant: " + klantbeschrijving.Text;
             message.Body = messagebody;
