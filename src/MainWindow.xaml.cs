@@ -47,7 +47,7 @@ namespace NorsaRen
             // directory finds it; the constructor throws if logo.ico is missing there.
             notify.Icon = new System.Drawing.Icon(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logo.ico"));
             notify.Visible = true;
-            notify.MouseClick += new System.Windows.Forms.MouseEventHandler(notyIcon_Click);
+            notify.MouseClick += new System.Windows.Forms.MouseEventHandler(notifyIcon_Click);
 
             System.Windows.Forms.ContextMenu contextMenu = new System.Windows.Forms.ContextMenu();
             contextMenu.MenuItems.Add("openen", new EventHandler(Open));
@@ -171,7 +171,7 @@ namespace NorsaRen
         {
             this.Close();
         }
-        private void notyIcon_Click(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void notifyIcon_Click(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             main1.Show();
         }
